@@ -61,9 +61,10 @@ namespace ArduinoFace
         private void Port_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
             // Runs on the port's worker thread, so listeners are called off the UI thread.
-            // ReadLine blocks until a full NewLine-terminated line arrives, and one DataReceived
-            // call reads only one line.
-            RecievedData?.Invoke(port, new GotSerialDataEventArgs() {  Data = port.ReadLine() });
+            // ReadLine blocks until a full NewLine-terminated line arrives; every line already
+            // received is read, as one DataReceived call may stand for several.
+            while (RecievedData != null && port.BytesToRead > 0)
+                RecievedData?.Invoke(port, new GotSerialDataEventArgs() {  Data = port.ReadLine() });
         }
     }
 }
